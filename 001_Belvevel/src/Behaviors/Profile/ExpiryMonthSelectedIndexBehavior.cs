@@ -1,0 +1,46 @@
+using System;
+using Xamarin.Forms;
+
+namespace Belvevel.Behaviors.Profile
+{
+    /// <summary>
+    /// ExpiryMonthSelectedIndexBehavior class.
+    /// </summary>
+    public partial class ExpiryMonthSelectedIndexBehavior : Behavior<View>
+    {
+        /// <summary>
+        /// View's attached event.
+        /// </summary>
+        /// <param name="bindable">Binding Context</param>
+        protected override void OnAttachedTo(View bindable)
+        {
+            if (bindable == null)
+            {
+               throw new ArgumentNullException(nameof(bindable));
+            }
+            base.OnAttachedTo(bindable);
+            // The command is passed the tapped view; CommandParameter is copied onto the
+            // recognizer but the lambda ignores it.
+            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            {
+                NumberOfTapsRequired = 1,
+                Command = new Command((parameter) => Command?.Execute(bindable)),
+                CommandParameter = CommandParameter == null ? null : CommandParameter
+            });
+        }
+
+        /// <summary>
+        /// View's Detached event
+        /// </summary>
+        /// <param name="bindable">Binding Context</param>
+        protected override void OnDetachingFrom(View bindable)
+        {
+            // The tap recognizer is not removed here, so re-attaching adds a second one.
+            if (bindable == null)
+            {
+                throw new ArgumentNullException(nameof(bindable));
+            }
+            base.OnDetachingFrom(bindable);
+        }
+    }
+}

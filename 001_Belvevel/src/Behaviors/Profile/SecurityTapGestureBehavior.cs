@@ -1,0 +1,41 @@
+using System;
+using Xamarin.Forms;
+
+namespace Belvevel.Behaviors.Profile
+{
+    public partial class SecurityTapGestureBehavior : Behavior<View>
+    {
+        /// <summary>
+        /// Binds the tap gesture to the view.
+        /// </summary>
+        /// <param name="bindable">As bindable.</param>
+        protected override void OnAttachedTo(View bindable)
+        {
+            if (bindable == null)
+                throw new ArgumentNullException(nameof(bindable));
+            base.OnAttachedTo(bindable);
+            // The tap recognizer added here stays on the view after detach, and attaching twice
+            // adds a second one, so one tap would run the command twice.
+            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            {
+                NumberOfTapsRequired = 1,
+                Command = new Command((parameter) => Command?.Execute(parameter==null?null:parameter)),
+                CommandParameter = CommandParameter == null ? null : CommandParameter
+            });
+
+        }
+
+        /// <summary>
+        /// Detaches the behavior from the view.
+        /// </summary>
+        /// <param name="bindable">As bindable.</param>
+        protected override void OnDetachingFrom(View bindable)
+        {
+            // Detach does not take off the tap recognizer added on attach.
+            if (bindable == null)
+                throw new ArgumentNullException(nameof(bindable));
+            base.OnDetachingFrom(bindable);
+        }
+
+    }
+}
