@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Belvevel.ViewModels;
 using Xamarin.Forms.Xaml;
 using System.Windows.Input;
-using Belvevel.Utilities;
 using System.Collections.Generic;
 using System.Reflection;
 using Belvevel.Controls;
@@ -15,10 +14,12 @@ using Syncfusion.XForms.ComboBox;
 
 namespace Belvevel.Views.Forms
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddContactPage : ContentPage
     {
-        
+        private SfComboBox TitlePicker;
+        private BorderlessEntry nameEntry, emailEntry, phoneEntry;
+        private CalenderDatePicker dobDatePicker;
+
         /// <summary>
         /// The page builds its whole view tree in code; the binding paths assume a BindingContext
         /// that exposes Contact, Dob and SaveCommand.

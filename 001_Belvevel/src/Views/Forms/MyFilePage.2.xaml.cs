@@ -1,11 +1,7 @@
 using Acr.UserDialogs;
-using Belvevel.Constants;
 using Belvevel.Controls;
 using Belvevel.Converters;
-using Belvevel.CustomHanlders;
-using Belvevel.Data;
 using Belvevel.Helpers;
-using Belvevel.BelvevelWCF;
 using Belvevel.Models;
 using Belvevel.ViewModels;
 using Belvevel.Views.Tracking;
@@ -25,7 +21,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Belvevel.Views.Forms
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyFilePage : ContentPage
     {
         /// <summary>
@@ -38,11 +33,6 @@ namespace Belvevel.Views.Forms
         private SfListView listView;
         private SfRadialMenu radialMenu;
 
-        public MyFilePage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole page in code. The five entry templates are handed to
         /// CustomFieldsDataTemplateSelector, which picks one per custom-field item. The footer
@@ -53,17 +43,17 @@ namespace Belvevel.Views.Forms
             var resources = new ResourceDictionary();
             resources.MergedDictionaries.Add(LoadStyles());
 
-            var textEntryTemplate = new DataTemplate(LoadTextEntryTemplate);
+            var textEntryTemplate = CreateTextEntryTemplate();
             resources.Add("textEntryTemplate", textEntryTemplate);
-            var dateEntryTemplate = new DataTemplate(LoadDateEntryTemplate);
+            var dateEntryTemplate = CreateDateTimeEntryTemplate();
             resources.Add("dateEntryTemplate", dateEntryTemplate);
-            var decimalEntryTemplate = new DataTemplate(LoadDecimalEntryTemplate);
+            var decimalEntryTemplate = CreateDecimalEntryTemplate();
             resources.Add("decimalEntryTemplate", decimalEntryTemplate);
-            var checkBoxEntryTemplate = new DataTemplate(LoadCheckBoxEntryTemplate);
+            var checkBoxEntryTemplate = CreateCheckBoxEntryTemplate();
             resources.Add("checkBoxEntryTemplate", checkBoxEntryTemplate);
-            var ddlEntryTemplate = new DataTemplate(LoadDdlEntryTemplate);
+            var ddlEntryTemplate = CreateDropDownEntryTemplate();
             resources.Add("ddlEntryTemplate", ddlEntryTemplate);
-            var customFieldsFooterTemplate = new DataTemplate(LoadCustomFieldsFooterTemplate);
+            var customFieldsFooterTemplate = SaveButtonTemplate;
             resources.Add("customFieldsFooterTemplate", customFieldsFooterTemplate);
 
             var customFieldsDataTemplateSelector = new CustomFieldsDataTemplateSelector
@@ -76,7 +66,7 @@ namespace Belvevel.Views.Forms
             };
             resources.Add("customFieldsDataTemplateSelector", customFieldsDataTemplateSelector);
 
-            var visibilityConverter = new VisibilityConverter();
+            var visibilityConverter = new Belvevel.Converters.VisibilityConverter();
             resources.Add("VisibilityConverter", visibilityConverter);
 
             Resources = resources;
@@ -273,296 +263,6 @@ namespace Belvevel.Views.Forms
             }
 
             base.OnBindingContextChanged();
-        }
-
-        /// <summary>
-        /// Sets the four question texts from the file's step, in Arabic when the layout is
-        /// right-to-left and in English otherwise. A null, empty or whitespace step returns early
-        /// and leaves the previous texts in place. An unlisted step falls to the default case,
-        /// which clears both titles and keeps only the general instruction. Steps are matched as
-        /// strings, so "01" is not "1".
-        /// </summary>
-        public void Handle_Pattern_Changed(object sender, EventArgs e)
-        {
-            try
-            {
-                // The cast throws if the binding context is not a CustomFieldViewModel. A null
-                // context gives a NullReferenceException on the next line. Both land in the catch
-                // below.
-                var viewmodel = (CustomFieldViewModel)this.BindingContext;
-                var myfile = viewmodel.MyFile;
-                if (RTLHelper.IsRTL)
-                {
-                    if (string.IsNullOrWhiteSpace(myfile.MyFileSteps))
-                        return;
-                    switch (myfile.MyFileSteps)
-                    {
-                        case "1":
-                            viewmodel.QuestionBoxOneText = "ما هو طلبك؟";
-                            viewmodel.QuestionBoxTwoText = "ما هو نوع عقدك؟";
-                            viewmodel.OtherQuestionBoxOne = "انقر على نص كل سؤال لتقديم الإجابة. يمكنك تغيير إجابة واحدة أو أكثر.";
-                            viewmodel.OtherQuestionBoxTwo = "انقر على نص كل سؤال لتقديم الإجابة. يمكنك تغيير إجابة واحدة أو أكثر.";
-                            break;
-                        case "2":
-                            viewmodel.QuestionBoxOneText = "أدخل تاريخ بدء";
-                            viewmodel.QuestionBoxTwoText = "أدخل تاريخ انتهاء";
-                            viewmodel.OtherQuestionBoxOne = "أدخل تاريخ بدء عقدك";
-                            viewmodel.OtherQuestionBoxTwo = "أدخل تاريخ انتهاء عقدك";
-                            break;
-                        case "3":
-                            viewmodel.QuestionBoxOneText = "أدخل رقم الخدمة؟";
-                            viewmodel.QuestionBoxTwoText = "أدخل اسم عميل BelveVel الخاص بك";
-                            viewmodel.OtherQuestionBoxOne = "أدخل رقم الخدمة الخاصة بك";
-                            viewmodel.OtherQuestionBoxTwo = "أدخل اسم BelveVel A سحب الدرجات";
-                            break;
-                        case "10":
-                            viewmodel.QuestionBoxOneText = "إلغاء";
-                            viewmodel.QuestionBoxTwoText = "ملف الإلغاء";
-                            viewmodel.OtherQuestionBoxOne = "";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                        case "9":
-                            viewmodel.QuestionBoxOneText = "حدد مكانًا لتعيين";
-                            viewmodel.QuestionBoxTwoText = "أدخل رقم الخدمة؟";
-                            viewmodel.OtherQuestionBoxOne = "حدد الأماكن التي تريد تعيين شخص الخدمة (ممثل الخدمة) إليها.";
-                            viewmodel.OtherQuestionBoxTwo = "الرجاء إدخال رقم الخدمة الخاصة بك";
-                            break;
-                        case "8":
-                            viewmodel.QuestionBoxOneText = "تفاصيل";
-                            viewmodel.QuestionBoxTwoText = "اختيار";
-                            viewmodel.OtherQuestionBoxOne = "";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                        default:
-                            viewmodel.QuestionBoxOneText = "";
-                            viewmodel.QuestionBoxTwoText = "";
-                            viewmodel.OtherQuestionBoxOne = "انقر على نص كل سؤال لتقديم الإجابة. يمكنك تغيير إجابة واحدة أو أكثر.";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                    }                    
-                }
-                else
-                {
-                    if (string.IsNullOrWhiteSpace(myfile.MyFileSteps))
-                        return;
-                    switch (myfile.MyFileSteps)
-                    {
-                        case "1":
-                            viewmodel.QuestionBoxOneText = "What is your request?";
-                            viewmodel.QuestionBoxTwoText = "What is your contract type?";
-                            viewmodel.OtherQuestionBoxOne = "Click on the text of each question to provide an answer. You may change one or more answers.";
-                            viewmodel.OtherQuestionBoxTwo = "Click on the text of each question to provide an answer. You may change one or more answers.";
-                            break;
-                        case "2":
-                            viewmodel.QuestionBoxOneText = " Enter start date";
-                            viewmodel.QuestionBoxTwoText = " Enter end date";
-                            viewmodel.OtherQuestionBoxOne = "Enter the start date of your contract";
-                            viewmodel.OtherQuestionBoxTwo = "Enter the end date of your contract";
-                            break;
-                        case "3":
-                            viewmodel.QuestionBoxOneText = "Enter service number? ";
-                            viewmodel.QuestionBoxTwoText = "Enter your belveVel username";
-                            viewmodel.OtherQuestionBoxOne = "Enter your Service number";
-                            viewmodel.OtherQuestionBoxTwo = "Enter your belveVel username";
-                            break;
-                        case "10":
-                            viewmodel.QuestionBoxOneText = "Cancel  ";
-                            viewmodel.QuestionBoxTwoText = "Cancel file";
-                            viewmodel.OtherQuestionBoxOne = "";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                        case "9":
-                            viewmodel.QuestionBoxOneText = "Select place to assign ";
-                            viewmodel.QuestionBoxTwoText = "Enter service number ";
-                            viewmodel.OtherQuestionBoxOne = "Select the places you would like to assign the service person (service representative) to.";
-                            viewmodel.OtherQuestionBoxTwo = "Please enter your service number";
-                            break;
-                        case "8":
-                            viewmodel.QuestionBoxOneText = "Detail";
-                            viewmodel.QuestionBoxTwoText = "Select";
-                            viewmodel.OtherQuestionBoxOne = "";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                        case "11":
-                            viewmodel.QuestionBoxOneText = "Detail";
-                            viewmodel.QuestionBoxTwoText = "Select";
-                            viewmodel.OtherQuestionBoxOne = "";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                        default:
-                            viewmodel.QuestionBoxOneText = "";
-                            viewmodel.QuestionBoxTwoText = "";
-                            viewmodel.OtherQuestionBoxOne = "Click on the text of each question to provide an answer. You may change one or more answers.";
-                            viewmodel.OtherQuestionBoxTwo = "";
-                            break;
-                    }                    
-                }
-            }
-            catch(Exception ex)
-            {
-
-            }
-        }
-
-        public async void Handle_PdfLoaded(object sender, EventArgs e)
-        {
-            try
-            {
-                return;
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-        }
-
-        /// <summary>
-        /// A signed-out user is sent back to the login page: the modal is popped first, then the
-        /// navigate message is sent. User.IsLoggedIn is checked before anything is shown, and
-        /// App.IsUserLoggedIn is checked again before the PDF source is bound.
-        /// </summary>
-        public async void ViewPdfButtonClicked(object sender, EventArgs e)
-        {
-            try
-            {
-                if (!User.IsLoggedIn)
-                {
-                    await Navigation.PopModalAsync();
-                    MessagingCenter.Send(new NavigateMessage(PageName.Login, null), string.Empty);
-                    return;
-                }
-
-                // The as-cast yields null for any other context type. Line 407 then throws, and
-                // the catch logs it.
-                var viewModel = myFilePage.BindingContext as CustomFieldViewModel;
-                myFilePage.FindByName<RelativeLayout>("loadPdfLayout").IsVisible = true;
-                myFilePage.FindByName<RelativeLayout>("blackDividerPdfLayout").IsVisible = true;
-                if (App.IsUserLoggedIn)
-                {
-                    // The PDF layout binds to the file itself, so DocumentStream below resolves
-                    // against MyFile, not the view model.
-                    myFilePage.FindByName<RelativeLayout>("pdfMainLayout").BindingContext = viewModel.MyFile;
-                    myFilePage.FindByName<SfPdfViewer>("myFileDocumentViewer").SetBinding(SfPdfViewer.DocumentSourceProperty, new Binding("DocumentStream"));
-                }
-                else
-                {
-                    await Navigation.PopModalAsync();
-                    MessagingCenter.Send(new NavigateMessage(PageName.Login, null), string.Empty);
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            App.CurrentPage = PageName.MyFile;
-            // The PDF button only exists in effect at step "1". On any other step it shrinks to
-            // 0×0 and becomes input-transparent, so it can't be tapped. The check is skipped when
-            // MyFile is null, and then the button keeps its earlier size.
-            if (((CustomFieldViewModel)BindingContext).MyFile != null)
-            {
-                viewPdfButton.HeightRequest = ((CustomFieldViewModel)this.BindingContext).MyFile.MyFileSteps == "1" ? 40 : 0;
-                viewPdfButton.WidthRequest = ((CustomFieldViewModel)this.BindingContext).MyFile.MyFileSteps == "1" ? 40 : 0;
-                viewPdfButton.InputTransparent = ((CustomFieldViewModel)this.BindingContext).MyFile.MyFileSteps == "1" ? false : true;
-
-            }
-
-            // Runs on every appearance, after the button sizing. Unlike the block above, it does
-            // not guard against a null MyFile.
-            viewModel();
-        }
-
-        private void viewModel()
-        {
-            var viewModel = myFilePage.BindingContext as CustomFieldViewModel;
-            if(viewModel.MyFile.IsReadOnly)
-            {
-                // Read-only files get a list width of 700 on tablets and desktops. On phones the
-                // width is 0.
-                listView.WidthRequest = (double)new OnIdiom<double> { Default = 700, Phone = 0 };
-            }
-        }
-
-        /// <summary>
-        /// IsActivateClicked is set on every tap. The toast and the IsActivateMyFile toggle only
-        /// happen at step "3".
-        /// </summary>
-        public void OnActivateMyFileRadialMenuItemTapped(object sender, Syncfusion.SfRadialMenu.XForms.ItemTappedEventArgs e)
-        {
-            try
-            {
-                var viewModel = (CustomFieldViewModel)BindingContext;
-                viewModel.IsActivateClicked = true;
-                if (viewModel.myFileStep == "3")
-                {
-                    // Shows a 3-second toast with white text on the 77,77,77 gray, the same style
-                    // the approve handler uses.
-                    var toast = new ToastConfig("Activate Request");
-                    toast.SetDuration(3000);
-                    toast.SetBackgroundColor(System.Drawing.Color.FromArgb(77, 77, 77));
-                    toast.SetMessageTextColor(System.Drawing.Color.White);
-                    UserDialogs.Instance.Toast(toast);
-
-                    if (viewModel.IsActivateMyFile == false)
-                    {
-                        viewModel.IsActivateMyFile = true;
-                        // The caption is derived from the flag, so a change has to be raised by
-                        // hand each time the flag flips; otherwise the label won't update.
-                        viewModel.OnPropertyChanged("ActivateMyFileCaption");
-                    }
-                    else
-                    {
-                        viewModel.IsActivateMyFile = false;
-                        viewModel.OnPropertyChanged("ActivateMyFileCaption");
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-        }
-
-        /// <summary>
-        /// IsApproveClicked is set on every tap. The toast and the IsApproveMyFile toggle only
-        /// happen at step "15".
-        /// </summary>
-        public void OnApproveMyFileRadialMenuItemTapped(object sender, Syncfusion.SfRadialMenu.XForms.ItemTappedEventArgs e)
-        {
-            try
-            {
-                var viewModel = (CustomFieldViewModel)BindingContext;
-                viewModel.IsApproveClicked = true;
-                if (viewModel.myFileStep == "15")
-                {
-                    var toast = new ToastConfig("Approve");
-                    toast.SetDuration(3000);
-                    toast.SetBackgroundColor(System.Drawing.Color.FromArgb(77, 77, 77));
-                    toast.SetMessageTextColor(System.Drawing.Color.White);
-                    UserDialogs.Instance.Toast(toast);
-
-                    if (viewModel.IsApproveMyFile == false)
-                    {
-                        viewModel.IsApproveMyFile = true;
-                        // Raised by hand so the caption bound to ApproveMyFileCaption re-reads the
-                        // new flag.
-                        viewModel.OnPropertyChanged("ApproveMyFileCaption");
-                    }
-                    else
-                    {
-                        viewModel.IsApproveMyFile = false;
-                        viewModel.OnPropertyChanged("ApproveMyFileCaption");
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
         }
     }
 }

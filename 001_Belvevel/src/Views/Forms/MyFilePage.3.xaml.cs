@@ -4,16 +4,15 @@ using Belvevel.Helpers;
 using Belvevel.Models;
 using Belvevel.Resx;
 using Belvevel.Services;
-using Belvevel.Views.Base;
 using Belvevel.Views.Templates;
 using Syncfusion.SfRadialMenu.XForms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
+using RadialMenuItem = Syncfusion.SfRadialMenu.XForms.SfRadialMenuItem;
 
 namespace Belvevel.Views.Forms
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyFilePage : ContentPage
 	{
         public MyFilePage()

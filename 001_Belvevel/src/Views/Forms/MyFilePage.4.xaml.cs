@@ -21,7 +21,7 @@ namespace Belvevel.Views.Forms
             NameScope.SetNameScope(cell, nameScope);
             StackLayout layout = new StackLayout();
 
-            layout.SetValue(Layout.PaddingProperty,
+            layout.SetValue(Xamarin.Forms.Layout.PaddingProperty,
             new Thickness(10));
             var saveButton = new SfButton();
             ((INameScope)nameScope).RegisterName("saveButton", saveButton);

@@ -7,13 +7,11 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Belvevel.Services;
 using Belvevel.ViewModels.Profile;
-using Belvevel.Views.Matter;
 using FFImageLoading;
 using Belvevel.Behaviors;
 namespace Belvevel.Views.Profile
 {
         [Preserve(AllMembers = true)]
-        [XamlCompilation(XamlCompilationOptions.Compile)]
         public partial class ChatProfilePage : ContentPage
         {
         /// <summary>

@@ -17,6 +17,11 @@ namespace Belvevel.Views.Profile
     /// </summary>
     public partial class ChatProfilePage : ContentPage
     {
+        private ChatProfilePage chatProfilePage;
+        private Image ProfileImage;
+        private Grid AvailableGrid, ClientNumberGrid, ContactGrid, SignatureGrid;
+        private Xamarin.Forms.ScrollView ScrollView;
+
         public ChatProfilePage()
         {
             // Must run first, since it creates ProfileImage.
@@ -37,6 +42,12 @@ namespace Belvevel.Views.Profile
             // never added to the page.
             ProfileImage.Source = image.Source;
             #endregion
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ((ChatProfileViewModel)BindingContext).LoadMyFilesCommand.Execute(null);
         }
 
         private void InitializeComponent()
@@ -73,7 +84,7 @@ namespace Belvevel.Views.Profile
             styles.SetAndLoadSource(new Uri("Styles.xaml", UriKind.RelativeOrAbsolute), "Views/Profile/Styles.xaml", typeof(ChatProfilePage).Assembly, null);
             var resources = new ResourceDictionary();
             resources.MergedDictionaries.Add(styles);
-            resources.Add("VisibilityConverter", new VisibilityConverter());
+            resources.Add("VisibilityConverter", new Belvevel.Converters.VisibilityConverter());
             resources.Add("RetainerStatusColorConverter", new RetainerStatusToColorConverter());
             resources.Add("ColorConverter", new BooleanToColorConverter());
             Resources = resources;
@@ -255,13 +266,7 @@ namespace Belvevel.Views.Profile
             var filesLayout = new StackLayout { Padding = new Thickness(16, 8, 16, 16), Orientation = StackOrientation.Horizontal, Spacing = 16 };
             filesLayout.SetBinding(VisualElement.IsVisibleProperty, "MyFilesViewVisible");
             filesLayout.SetBinding(BindableLayout.ItemsSourceProperty, "MyFiles");
-            var fileTemplate = new DataTemplate();
-            var fileTemplateLoader = new d
-            {
-                parentValues = new object[] { fileTemplate, filesLayout, ScrollView, contentLayout, pageScrollView, this },
-                root = this
-            };
-            ((IDataTemplate)fileTemplate).LoadTemplate = fileTemplateLoader.LoadDataTemplate;
+            var fileTemplate = LoadDataTemplate();
             BindableLayout.SetItemTemplate(filesLayout, fileTemplate);
             ScrollView.Content = filesLayout;
             contentLayout.Children.Add(ScrollView);
