@@ -29,7 +29,7 @@ namespace Belvevel.Services
             {
                 if (_httpClient == null)
                 {
-                    var innerHandler = new HttpClientHandler();
+                    var innerHandler = Xamarin.Forms.DependencyService.Get<IHTTPClientHandlerCreationService>().GetDefaultHandler();
                     innerHandler.MaxRequestContentBufferSize = 15256000;
 
                     _httpClient = new HttpClient(innerHandler, false)

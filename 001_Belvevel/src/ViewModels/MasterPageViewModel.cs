@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using Syncfusion.SfNavigationDrawer.XForms;
-using Belvevel.Views.Bookmarks;
 using Belvevel.Views.ContactUs;
 using Belvevel.Views.Profile;
 using Belvevel.AppLayout.Models;
@@ -13,7 +12,6 @@ using System.Runtime.CompilerServices;
 using Belvevel.ViewModels.Profile;
 using Belvevel.Views.AboutUs;
 using Belvevel.Views.Login;
-using Belvevel.Views.Chat;
 using Belvevel.AppLayout.Controls;
 using Belvevel.AppLayout.Views;
 

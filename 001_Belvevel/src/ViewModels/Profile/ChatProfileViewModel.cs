@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Syncfusion.SfComboBox.XForms;
 using Syncfusion.SfRadialMenu.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Belvevel.ViewModels;
 using Xamarin.Forms.Xaml;
 using System.Windows.Input;
-using Belvevel.Utilities;
 using System.Collections.Generic;
 using System.Reflection;
 using Belvevel.Controls;

@@ -1,4 +1,3 @@
-using Belvevel.Managers;
 using Syncfusion.XForms.ComboBox;
 using Syncfusion.XForms.Buttons;
 using System;

@@ -1,11 +1,7 @@
 using Acr.UserDialogs;
-using Belvevel.Constants;
 using Belvevel.Controls;
 using Belvevel.Converters;
-using Belvevel.CustomHanlders;
-using Belvevel.Data;
 using Belvevel.Helpers;
-using Belvevel.BelvevelWCF;
 using Belvevel.Models;
 using Belvevel.ViewModels;
 using Belvevel.Views.Tracking;

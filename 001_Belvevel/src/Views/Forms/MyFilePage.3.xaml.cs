@@ -4,7 +4,6 @@ using Belvevel.Helpers;
 using Belvevel.Models;
 using Belvevel.Resx;
 using Belvevel.Services;
-using Belvevel.Views.Base;
 using Belvevel.Views.Templates;
 using Syncfusion.SfRadialMenu.XForms;
 using Xamarin.Forms.Xaml;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Belvevel.Services;
 using Belvevel.ViewModels.Profile;
-using Belvevel.Views.Matter;
 using FFImageLoading;
 using Belvevel.Behaviors;
 namespace Belvevel.Views.Profile

@@ -5,6 +5,7 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.Xaml;
 
+[assembly: XamlResourceId("Belvevel.Views.Profile.Styles.xaml", "Views/Profile/Styles.xaml", typeof(Belvevel.Views.Profile.Styles))]
 namespace Belvevel.Views.Profile
 {
 	[Preserve(AllMembers = true)]
