@@ -86,10 +86,10 @@ namespace Belvevel.ViewModels.Forms
                 var inputStream = new MemoryStream(Convert.FromBase64String(myFile.Document.Base64FileString));
                 // The signature stream ignores the requested field name, so both Client.Signature
                 // and User.Signature merge fields get the client's signature bytes, or no image
-                // when the key is absent.
+                // when the client has none.
                 Func<string, MemoryStream> getClientSignatureStream = fieldName =>
                 {
-                    if (_myFileLoadData.DataDictionary.ContainsKey("Client.Signature"))
+                    if (_myFileLoadData.DataDictionary.TryGetValue("Client.Signature", out var signature) && signature != null)
                     {
                         return new MemoryStream(_myFileLoadData.DataDictionary["Client.Signature"] as byte[]);
                     }
