@@ -31,6 +31,7 @@ namespace Syncfusion.XForms.ComboBox
         public SfComboBox()
         {
             Content = picker;
+            picker.SetBinding(IsEnabledProperty, new Binding(nameof(IsEnabled), source: this));
             picker.SelectedIndexChanged += (s, e) =>
             {
                 if (!showingSelection)
