@@ -43,6 +43,12 @@ namespace Belvevel.Security
             CrossFacebookClient.Current.Logout();
         }
 
+        public async Task<string> GetAccessToken()
+        {
+            // The Facebook response carries no token; the service's token is the CustomLoginContext's.
+            return null;
+        }
+
         /// <summary>
         /// Call only after a completed Login, since FbUser.Id is read without a null check.
         /// </summary>

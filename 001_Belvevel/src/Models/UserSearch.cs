@@ -1,0 +1,7 @@
+namespace Belvevel.Models
+{
+    public class UserSearch : PagingInfo
+    {
+        public string UserId { get; set; }
+    }
+}
