@@ -4,7 +4,7 @@ using Belvevel.Models.Security;
 
 namespace Belvevel.Extensions
 {
-    public static class Extensions
+    public static class BelvevelExtensions
     {
         public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
         {
