@@ -2,8 +2,10 @@
 // that writes the Word document's paragraphs as text, one line each, into a PDF made with PdfPig.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Syncfusion.DocIO.DLS;
 using Syncfusion.OfficeChart;
 using UglyToad.PdfPig.Content;
@@ -61,11 +63,13 @@ namespace Syncfusion.DocIORenderer
             }
         }
 
-        // Splits a long paragraph at spaces into lines that fit the page; characters the standard
-        // font cannot write become '?'.
+        // Splits a long paragraph at spaces into lines that fit the page. The standard font writes
+        // ASCII only: accents are dropped and other characters become '?'.
         static IEnumerable<string> Wrap(string text)
         {
-            text = new string(text.Select(c => c < ' ' ? ' ' : c > '\u00ff' ? '?' : c).ToArray());
+            text = new string(text.Normalize(NormalizationForm.FormD)
+                .Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark)
+                .Select(c => c < ' ' ? ' ' : c > '~' ? '?' : c).ToArray());
             do
             {
                 var cut = text.Length <= LineLength ? text.Length : text.LastIndexOf(' ', LineLength);
