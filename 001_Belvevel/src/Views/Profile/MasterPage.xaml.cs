@@ -1,3 +1,4 @@
+using Belvevel.ViewModels;
 using Belvevel.ViewModels.Profile;
 using System;
 using System.Linq;

@@ -1,0 +1,18 @@
+using Belvevel.ViewModels.Login;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+
+namespace Belvevel.Views.Login
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [Preserve(AllMembers = true)]
+    public partial class SignUpPage : ContentPage
+    {
+        public SignUpPage()
+        {
+            InitializeComponent();
+            BindingContext = new SignUpPageViewModel();
+        }
+    }
+}
