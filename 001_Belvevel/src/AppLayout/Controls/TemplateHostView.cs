@@ -16,17 +16,12 @@ namespace Belvevel.AppLayout.Controls
         }
 
         /// <summary>
-        /// The hosted page hangs under this view, so app resources reach it, and appears when it
-        /// is shown, as a page attached by its renderer does.
+        /// The hosted page appears when it is put in, as a page attached by its renderer does.
         /// </summary>
         static void OnTemplateChanged(BindableObject bindable, object oldValue, object newValue)
         {
             (oldValue as Page)?.SendDisappearing();
-            if (newValue is Page page)
-            {
-                page.Parent = (Element)bindable;
-                page.SendAppearing();
-            }
+            (newValue as Page)?.SendAppearing();
         }
     }
 }
