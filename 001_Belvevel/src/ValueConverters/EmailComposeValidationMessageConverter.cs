@@ -1,6 +1,5 @@
 using System;
 using Belvevel.Resx;
-using Belvevel.Views.Profile.AccountPages;
 using Xamarin.Forms;
 
 namespace Belvevel.ValueConverters
