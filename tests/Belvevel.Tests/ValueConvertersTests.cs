@@ -51,6 +51,7 @@ namespace Belvevel.Tests
         {
             Assert.Equal(Color.Gray, Convert(new ExpiryMonthOfMonthPickerConverter(), "Expiry month*"));
             Assert.Equal(Color.Black, Convert(new ExpiryMonthOfMonthPickerConverter(), "03"));
+            FormsStub.Init();
             Application.Current = new Application();
             Application.Current.Resources["Red-500"] = Color.Red;
             Assert.Equal(Color.Gray, Convert(new TapRedTextColorConverter(), "CircleClicked"));
