@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Belvevel.AppLayout.Controls.TemplateHostView), typeof(Belvevel.Droid.Renderers.TemplateHostViewRenderer))]
+
 namespace Belvevel.Droid.Renderers
 {
     public class TemplateHostViewRenderer : ViewRenderer
