@@ -215,7 +215,9 @@ namespace Xamarin.Forms.Platform.Android
 
     public static class Platform
     {
-        static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
+        // An element with a renderer is on the platform: its alerts are shown and it measures natively.
+        static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null,
+            propertyChanged: (element, old, renderer) => ((VisualElement)element).IsPlatformEnabled = renderer != null);
 
         public static IVisualElementRenderer GetRenderer(VisualElement element) => (IVisualElementRenderer)element.GetValue(RendererProperty);
 
