@@ -45,10 +45,10 @@ namespace WebApiStandIn
                     var token = Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
                     store.Tokens[token] = new Session { ClientId = client?.Id, UserId = user?.Id };
                     var name = (client?.Name ?? user.FullName ?? "").Split(' ', 2);
-                    return Json(new
+                    return Json(new AuthenticateResponse
                     {
                         AccessToken = token,
-                        UserContext = new
+                        UserContext = new UserContext
                         {
                             SocialId = client?.SocialId,
                             FirstName = name[0],
