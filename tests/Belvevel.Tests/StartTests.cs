@@ -1,0 +1,25 @@
+using Belvevel.Views.Login;
+using Xunit;
+
+namespace Belvevel.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void TheLauncherActivityOpensTheLoginPage()
+        {
+            using var app = new RunningApp();
+            Assert.IsType<LoginPage>(app.Phone.CurrentPage);
+            Assert.True(app.Shows("[Email]") && app.Shows("<LOG IN>"));
+        }
+
+        [Fact]
+        public void AnApprovedClientLogsInToTheProfile()
+        {
+            using var app = new RunningApp();
+            app.LogIn("ann@example.com", "ann-pass-1");
+            Assert.Contains("== HomePage", app.Phone.Screen());
+            Assert.True(app.Shows("Ann Archer"));
+        }
+    }
+}
