@@ -207,10 +207,10 @@ namespace DeviceStandIn
                     Show($"<{ButtonText(element)}>", element);
                     break;
                 case View view when Tapper(view) != null:
-                    Show("<" + string.Join(" | ", Texts(view)) + ">", view);
+                    Show("<" + Describe(view) + ">", view);
                     row = true;
                     break;
-                case Label label when !inRow:
+                case Label label when !inRow && !string.IsNullOrEmpty(Text(label)):
                     Show(Text(label), label);
                     break;
                 case Entry entry:
@@ -257,14 +257,31 @@ namespace DeviceStandIn
             : (element is Label label && !string.IsNullOrEmpty(Text(label))) ? new[] { Text(label) }
             : ((IElementController)element).LogicalChildren.SelectMany(Texts);
 
+        // A row shows its texts, else its image's name, else the texts around it (an icon over a caption).
+        static string Describe(View row)
+        {
+            var texts = Texts(row).ToList();
+            return texts.Count > 0 ? string.Join(" | ", texts) : ImageName(row) ?? (row.Parent == null ? "" : string.Join(" | ", Texts(row.Parent)));
+        }
+
         static string ButtonText(Element button)
         {
             var text = button.GetType().GetProperty("Text")?.GetValue(button) as string;
-            return !string.IsNullOrEmpty(text) ? text : (button.GetType().GetProperty("Source")?.GetValue(button) as FileImageSource)?.File ?? button.StyleId;
+            return !string.IsNullOrEmpty(text) ? text : ImageName(button) ?? button.StyleId;
+        }
+
+        static string ImageName(Element element)
+        {
+            switch (element.GetType().GetProperty("Source")?.GetValue(element))
+            {
+                case FileImageSource file: return file.File;
+                case UriImageSource uri: return System.IO.Path.GetFileName(uri.Uri.AbsolutePath);
+            }
+            return ((IElementController)element).LogicalChildren.Select(ImageName).FirstOrDefault(name => name != null);
         }
 
         // One line per item; icon-font glyphs (private use characters) are shown by their code.
-        static string Clean(string text) => string.Concat((text ?? "").Replace("\r", "").Replace('\n', ' ')
+        static string Clean(string text) => string.Concat((text ?? "").Replace("\r", "").Replace('\n', ' ').Trim()
             .Select(c => c >= '\uE000' && c <= '\uF8FF' ? $"\\u{(int)c:X4}" : c.ToString()));
 
         void Say(string line)
