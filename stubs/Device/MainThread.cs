@@ -28,7 +28,8 @@ namespace DeviceStandIn
         public override void Post(SendOrPostCallback d, object state)
         {
             Interlocked.Increment(ref pending);
-            queue.Add((d, state));
+            try { queue.Add((d, state)); }
+            catch (InvalidOperationException) { } // the phone is off: late work is dropped
         }
 
         public override void Send(SendOrPostCallback d, object state)

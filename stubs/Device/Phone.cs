@@ -349,7 +349,7 @@ namespace DeviceStandIn
             public void ShowLoading(string title = null, MaskType? maskType = null)
             {
                 loading = true;
-                phone.Say($"[loading] {title}");
+                phone.Say($"[loading] {title}".TrimEnd());
             }
 
             public void HideLoading()
