@@ -14,10 +14,12 @@ using Syncfusion.XForms.ComboBox;
 
 namespace Belvevel.Views.Forms
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddContactPage : ContentPage
     {
-        
+        private SfComboBox TitlePicker;
+        private BorderlessEntry nameEntry, emailEntry, phoneEntry;
+        private CalenderDatePicker dobDatePicker;
+
         /// <summary>
         /// The page builds its whole view tree in code; the binding paths assume a BindingContext
         /// that exposes Contact, Dob and SaveCommand.

@@ -9,10 +9,10 @@ using Syncfusion.SfRadialMenu.XForms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
+using RadialMenuItem = Syncfusion.SfRadialMenu.XForms.SfRadialMenuItem;
 
 namespace Belvevel.Views.Forms
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyFilePage : ContentPage
 	{
         public MyFilePage()

@@ -12,7 +12,6 @@ using Belvevel.Behaviors;
 namespace Belvevel.Views.Profile
 {
         [Preserve(AllMembers = true)]
-        [XamlCompilation(XamlCompilationOptions.Compile)]
         public partial class ChatProfilePage : ContentPage
         {
         /// <summary>
