@@ -49,6 +49,9 @@ namespace DeviceStandIn
             var phone = new Phone(read, print);
             UserDialogs.Instance = new Dialogs(phone);
             SignInDevice.Ask = phone.SignIn;
+            // A new phone has no one signed in to Facebook or Apple yet (the clients are app-wide singletons).
+            Plugin.FacebookClient.CrossFacebookClient.Current.Logout();
+            AppleSignIn.AppleSignInService.Current.Logout();
             Xamarin.Forms.Forms.Alert = phone.Alert;
             Xamarin.Forms.Forms.ActionSheet = phone.ActionSheet;
             var launcher = typeof(Belvevel.Droid.MainActivity).Assembly.GetTypes()
@@ -126,6 +129,9 @@ namespace DeviceStandIn
         });
 
         public void Back() => Do(() => CrossCurrentActivity.Current.Activity?.OnBackPressed());
+
+        /// <summary>Runs code on the main thread as a tap would, to the end of the work it starts.</summary>
+        public void Run(Action action) => Do(action);
 
         public void Dispose() => main.Dispose();
 
