@@ -18,7 +18,7 @@ namespace Belvevel.Tests
         {
             using var app = new RunningApp();
             app.LogIn("ann@example.com", "ann-pass-1");
-            Assert.Contains("== HomePage", app.Phone.Screen());
+            Assert.True(app.Phone.Screen().StartsWith("== HomePage"), string.Join("\n", app.Phone.Log) + "\n" + app.Phone.Screen());
             Assert.True(app.Shows("Ann Archer"));
         }
     }

@@ -51,11 +51,9 @@ namespace Belvevel.Tests
         {
             Assert.Equal(Color.Gray, Convert(new ExpiryMonthOfMonthPickerConverter(), "Expiry month*"));
             Assert.Equal(Color.Black, Convert(new ExpiryMonthOfMonthPickerConverter(), "03"));
-            FormsStub.Init();
-            Application.Current = new Application();
-            Application.Current.Resources["Red-500"] = Color.Red;
+            using var app = new RunningApp();
             Assert.Equal(Color.Gray, Convert(new TapRedTextColorConverter(), "CircleClicked"));
-            Assert.Equal(Color.Red, Convert(new TapRedTextColorConverter(), null));
+            Assert.Equal(Application.Current.Resources["Red-500"], Convert(new TapRedTextColorConverter(), null));
         }
 
         [Fact]
