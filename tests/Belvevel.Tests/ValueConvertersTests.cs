@@ -51,7 +51,7 @@ namespace Belvevel.Tests
         {
             Assert.Equal(Color.Gray, Convert(new ExpiryMonthOfMonthPickerConverter(), "Expiry month*"));
             Assert.Equal(Color.Black, Convert(new ExpiryMonthOfMonthPickerConverter(), "03"));
-            FormsStub.Init();
+            Xamarin.Forms.Forms.Init(new Belvevel.Droid.MainActivity(), null);
             Application.Current = new Application();
             Application.Current.Resources["Red-500"] = Color.Red;
             Assert.Equal(Color.Gray, Convert(new TapRedTextColorConverter(), "CircleClicked"));
