@@ -91,6 +91,8 @@ namespace WebApiStandIn
                     var i = store.Clients.FindIndex(c => c.Id == id);
                     if (i < 0)
                         return Fail(404, "Client not found.");
+                    if (store.Clients.Any(c => c.Id != id && SameEmail(c, client.Email)))
+                        return Fail(400, "The email " + client.Email + " is already registered.");
                     client.Id = id;
                     if (string.IsNullOrEmpty(client.Password))
                         client.Password = store.Clients[i].Password;
