@@ -1,7 +1,11 @@
 // Stand-in for Syncfusion.XForms.ComboBox.SfComboBox and its settings types (package
 // Syncfusion.SfComboBox.XForms): it holds a real Picker that offers DataSource (or ComboBoxSource),
-// shown through DisplayMemberPath, and sets SelectedItem to the item picked there.
+// shown through DisplayMemberPath, and sets SelectedItem to the item picked there. In Token mode
+// SelectedItem is the collection of picked items, shown as tokens below; a pick adds an item or,
+// if it was picked already, takes it out.
 using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -26,16 +30,26 @@ namespace Syncfusion.XForms.ComboBox
             BindableProperty.Create(name, typeof(T), typeof(SfComboBox), defaultValue, mode, propertyChanged: changed);
 
         readonly Picker picker = new Picker();
+        readonly Label tokens = new Label();
         bool showingSelection;
 
         public SfComboBox()
         {
-            Content = picker;
+            Content = new StackLayout { Children = { picker, tokens } };
             picker.SetBinding(IsEnabledProperty, new Binding(nameof(IsEnabled), source: this));
             picker.SelectedIndexChanged += (s, e) =>
             {
-                if (!showingSelection)
+                if (showingSelection)
+                    return;
+                if (MultiSelectMode == MultiSelectMode.None)
                     SelectedItem = picker.SelectedItem;
+                else if (picker.SelectedItem != null)
+                {
+                    var items = new ObservableCollection<object>(SelectedItem as IEnumerable<object> ?? new object[0]);
+                    if (!items.Remove(picker.SelectedItem))
+                        items.Add(picker.SelectedItem);
+                    SelectedItem = items;
+                }
             };
         }
 
@@ -75,7 +89,10 @@ namespace Syncfusion.XForms.ComboBox
         void ShowSelectedItem()
         {
             showingSelection = true;
-            picker.SelectedItem = SelectedItem;
+            var items = MultiSelectMode == MultiSelectMode.None ? null : SelectedItem as IEnumerable<object>;
+            picker.SelectedItem = MultiSelectMode == MultiSelectMode.None ? SelectedItem : null;
+            tokens.Text = items == null || picker.ItemsSource == null ? null
+                : string.Join(", ", items.Select(i => picker.Items.ElementAtOrDefault(picker.ItemsSource.IndexOf(i))));
             showingSelection = false;
         }
     }
@@ -87,7 +104,7 @@ namespace Syncfusion.XForms.ComboBox
         public View View { get; set; }
     }
 
-    public enum MultiSelectMode { None }
+    public enum MultiSelectMode { None, Token }
 
     public enum TokensWrapMode { None }
 }
