@@ -83,7 +83,7 @@ namespace DeviceStandIn
             var element = Item(n);
             switch (element)
             {
-                case VisualElement v when !v.IsEnabled:
+                case VisualElement v when !Enabled(v):
                     Say($"[disabled] {n}");
                     break;
                 case IButtonController button:
@@ -111,6 +111,9 @@ namespace DeviceStandIn
         {
             switch (Item(n))
             {
+                case VisualElement v when !Enabled(v):
+                    Say($"[disabled] {n}");
+                    break;
                 case InputView input:
                     input.Text = text;
                     break;
@@ -247,6 +250,9 @@ namespace DeviceStandIn
         }
 
         void Show(string line, Element element) => items.Add((Clean(line), element));
+
+        // As on the platform, a disabled element holds back touches from the elements inside it.
+        static bool Enabled(Element e) => !(e is VisualElement v && !v.IsEnabled) && (e.Parent == null || Enabled(e.Parent));
 
         static TapGestureRecognizer Tapper(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
 
