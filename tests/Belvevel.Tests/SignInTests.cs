@@ -12,8 +12,8 @@ namespace Belvevel.Tests
 
         static string Alert(string title, string message) => $"[alert] {title}: {message} [{Resources.OK}]";
 
+        // An approved client reaching the profile: StartTests.AnApprovedClientLogsInToTheProfile.
         [Theory]
-        [InlineData("ann@example.com", "ann-pass-1", "== HomePage", "Ann Archer")]
         [InlineData("ann@example.com", "wrong", "== LoginPage", "[alert] Error: Unauthorized")]
         [InlineData("ann@example.com", "", "== LoginPage", "[alert] Login: You are not authorized.")]
         [InlineData("dan@example.com", "dan-pass-1", "== LoginPage", "[alert] Login: You are not authorized.")]
