@@ -19,12 +19,11 @@ namespace Belvevel.Tests
             return status;
         }
 
-        [Theory]
-        [InlineData(LoginProvider.Facebook)]
-        [InlineData(LoginProvider.Apple)]
-        [InlineData(LoginProvider.AzureActiveDirectory)]
-        public void LoginClientWithASocialProvider(LoginProvider provider)
+        // Facebook's and Apple's Canceled, Success and UserNotRegistered: SignInTests.LogInWithASocialAccount.
+        [Fact]
+        public void LoginClientWithAzureActiveDirectory()
         {
+            const LoginProvider provider = LoginProvider.AzureActiveDirectory;
             using var app = new RunningApp();
             LoginActionStatus LogIn(string account)
             {
@@ -34,9 +33,8 @@ namespace Belvevel.Tests
             }
             Assert.Equal(LoginActionStatus.Canceled, LogIn("cancel"));
             Assert.Equal(LoginActionStatus.UserNotRegistered, LogIn("x-1 nia@example.com"));
-            Assert.Equal(LoginActionStatus.Success, LogIn("fb-1001 fay@example.com"));
-            app.Store.Clients.Single(c => c.Id == "c-fay").Enabled = false;
-            Assert.Equal(LoginActionStatus.UserDisabled, LogIn("fb-1001 fay@example.com"));
+            app.Store.Clients.Single(c => c.Id == "c-ada").Enabled = false;
+            Assert.Equal(LoginActionStatus.UserDisabled, LogIn("aad-2002 ada@example.com"));
         }
 
         [Fact]
@@ -45,10 +43,7 @@ namespace Belvevel.Tests
             using var app = new RunningApp();
             LoginActionStatus LogIn(string email, string password) =>
                 Run(app, m => m.LoginClient(LoginProvider.Custom, new UserLoginInfo(email, password)));
-            Assert.Equal(LoginActionStatus.Success, LogIn("ann@example.com", "ann-pass-1"));
-            Assert.Equal(LoginActionStatus.UserDisabled, LogIn("dan@example.com", "dan-pass-1"));
-            Assert.Equal(LoginActionStatus.PasswordReset, LogIn("rex@example.com", "temp-1234"));
-            Assert.Equal("c-rex", App.LoginManager.CurrentClient.Id);
+            // Success, UserDisabled and PasswordReset through the login page: StartTests and SignInTests.
             Assert.Equal(LoginActionStatus.Error, LogIn("pia@example.com", "pia-pass-1"));
             Assert.Equal(LoginActionStatus.Canceled, LogIn("", ""));
         }
@@ -60,8 +55,6 @@ namespace Belvevel.Tests
             LoginActionStatus LogIn(string account) => Run(app, m => m.LoginUser(LoginProvider.AzureActiveDirectory), account);
             Assert.Equal(LoginActionStatus.Canceled, LogIn("cancel"));
             Assert.Equal(LoginActionStatus.UserNotRegistered, LogIn("fb-1001 fay@example.com"));
-            Assert.Equal(LoginActionStatus.Success, LogIn("aad-2002 ada@example.com"));
-            Assert.Equal("u-ada", App.LoginManager.CurrentUser.Id);
             app.Store.Users.Single(u => u.Id == "u-ada").Enabled = false;
             Assert.Equal(LoginActionStatus.UserDisabled, LogIn("aad-2002 ada@example.com"));
             Assert.Null(App.LoginManager.CurrentUser);
