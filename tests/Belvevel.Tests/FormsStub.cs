@@ -28,7 +28,8 @@ namespace Belvevel.Tests
         public OSAppTheme RequestedTheme => OSAppTheme.Unspecified;
         public string RuntimePlatform => "Test";
         public void BeginInvokeOnMainThread(Action action) => action();
-        public Assembly[] GetAssemblies() => new Assembly[0];
+        // The head holds the [assembly: Dependency] services; DependencyService reads these once per process.
+        public Assembly[] GetAssemblies() => new[] { typeof(Belvevel.Droid.MainActivity).Assembly };
         public Ticker CreateTicker() => throw new NotSupportedException();
         public string GetHash(string input) => throw new NotSupportedException();
         public string GetMD5Hash(string input) => throw new NotSupportedException();
