@@ -14,6 +14,8 @@ using Android.App;
 using Plugin.CurrentActivity;
 using Plugin.Settings;
 using StandIns;
+using Syncfusion.SfRadialMenu.XForms;
+using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
@@ -212,6 +214,9 @@ namespace DeviceStandIn
             bool row = false;
             switch (element)
             {
+                case SfRadioButton radio:
+                    Show($"<{(radio.IsChecked ? "(o)" : "( )")} {ButtonText(radio)}>", radio);
+                    break;
                 case IButtonController button:
                     Show($"<{ButtonText(element)}>", element);
                     break;
@@ -276,9 +281,12 @@ namespace DeviceStandIn
             return texts.Count > 0 ? string.Join(" | ", texts) : ImageName(row) ?? (row.Parent == null ? "" : string.Join(" | ", Texts(row.Parent)));
         }
 
+        // A button shows its text, else its icon glyph, else its image's name.
         static string ButtonText(Element button)
         {
             var text = button.GetType().GetProperty("Text")?.GetValue(button) as string;
+            if (string.IsNullOrEmpty(text) && button is SfRadialMenuItem item)
+                text = item.FontIconText;
             return !string.IsNullOrEmpty(text) ? text : ImageName(button) ?? button.StyleId;
         }
 

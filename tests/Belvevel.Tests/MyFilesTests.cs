@@ -23,11 +23,11 @@ namespace Belvevel.Tests
 
         static MyFile Stored(RunningApp app, string id) => app.Store.MyFiles.First(f => f.Id == id);
 
-        // The approve item follows the radial menu's centre button, which follows Apply.
+        // The radial menu's approve item shows its glyph.
         static void Approve(RunningApp app, string answer)
         {
             app.Phone.Answers.Enqueue(answer);
-            app.Phone.Tap(app.Phone.Find("<Apply>") + 2);
+            app.Tap("<\\uE706>");
         }
 
         static IEnumerable<Element> Tree(Element e) => new[] { e }
