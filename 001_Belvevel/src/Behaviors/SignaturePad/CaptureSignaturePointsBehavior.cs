@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Belvevel.Controls;
 using Xamarin.Forms;
 
@@ -46,7 +47,7 @@ namespace Belvevel.Behaviors.SignaturePad
         private void OnPadChanged(object sender, EventArgs e)
         {
             _capturing = true;
-            Points = _pad.IsBlank ? null : _pad.Points;
+            Points = _pad.IsBlank ? null : _pad.Points.ToArray();
             _capturing = false;
         }
 

@@ -1,6 +1,9 @@
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Belvevel.Controls;
 using Belvevel.ViewModels.Profile;
+using SignaturePad.Forms;
 using Xamarin.Forms;
 
 namespace Belvevel.ViewModels.Forms
@@ -56,8 +59,13 @@ namespace Belvevel.ViewModels.Forms
             App.ShowLoading("");
             try
             {
-                _parentViewModel.Client.SignaturePoints = pad.Points;
-                _parentViewModel.Client.Signature = pad.GetPngImage();
+                _parentViewModel.Client.SignaturePoints = pad.Points.ToArray();
+                using (var image = await pad.GetImageStreamAsync(SignatureImageFormat.Png))
+                using (var png = new MemoryStream())
+                {
+                    await image.CopyToAsync(png);
+                    _parentViewModel.Client.Signature = png.ToArray();
+                }
                 if (await _parentViewModel.SaveClient())
                 {
                     App.Toast(Properties.Resources.UpdatedSuccess, 3000);
