@@ -63,8 +63,12 @@ namespace WebApiStandIn
             {
                 lock (store)
                 {
-                    var client = store.Clients.FirstOrDefault(c => c.Id != null && c.Id == Auth(req, store)?.ClientId);
-                    return client == null ? Results.Unauthorized() : ClientJson(client);
+                    var session = Auth(req, store);
+                    if (session == null)
+                        return Results.Unauthorized();
+                    // No client for this token (a staff user's): null, which LoginManager reads as not registered.
+                    var client = store.Clients.FirstOrDefault(c => c.Id != null && c.Id == session.ClientId);
+                    return client == null ? Json(null) : ClientJson(client);
                 }
             });
 
@@ -135,8 +139,10 @@ namespace WebApiStandIn
                 }
             });
 
-            app.MapGet("/clients/{id}/resetpassword", (string id, string oldPassword, string newPassword) =>
+            app.MapPost("/clients/{id}/resetpassword", async (HttpRequest req, string id) =>
             {
+                var body = await Body<JObject>(req);
+                string oldPassword = (string)body?["oldPassword"], newPassword = (string)body?["newPassword"];
                 lock (store)
                 {
                     var client = store.Clients.FirstOrDefault(c => c.Id == id);

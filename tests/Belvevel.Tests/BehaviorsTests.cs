@@ -25,6 +25,8 @@ namespace Belvevel.Tests
             entry.Text = "AB-1.2";
             entry.Text = "AB-1.2 C";
             Assert.Equal("AB-1.2", entry.Text);
+            entry.Text = null;
+            Assert.Null(entry.Text);
         }
 
         [Fact]

@@ -7,25 +7,29 @@ namespace Belvevel.Tests
     {
         const string Burger = @"<\uE72E>";
 
+        // Logged in, with the menu opened.
         static RunningApp LoggedIn()
         {
             var app = new RunningApp();
             app.LogIn("ann@example.com", "ann-pass-1");
+            app.Tap(Burger);
             return app;
         }
 
         [Fact]
         public void TheHomePageShowsTheProfileAndTheBurgerTogglesTheMenu()
         {
-            using var app = LoggedIn();
+            using var app = new RunningApp();
+            app.LogIn("ann@example.com", "ann-pass-1");
             Assert.StartsWith("== HomePage ==\n1. Profile\n2. " + Burger, app.Phone.Screen());
             Assert.True(app.Shows("MY FILES"));
-            // Loading the first page flips the drawer open; the header names the signed-in client.
+            // Loading the first page leaves the menu closed; the burger opens it, and its header
+            // names the signed-in client.
+            Assert.False(app.Shows("| Logout>"));
+            app.Tap(Burger);
             Assert.Matches(@"\d+\. Ann Archer\n\d+\. ann@example.com\n\d+\. <\\uE70E \| Profile>", app.Phone.Screen());
             app.Tap(Burger);
             Assert.False(app.Shows("| Logout>"));
-            app.Tap(Burger);
-            Assert.True(app.Shows("| Logout>"));
         }
 
         [Fact]
@@ -93,6 +97,7 @@ namespace Belvevel.Tests
             Assert.Single(app.Phone.CurrentPage.Navigation.NavigationStack);
             Assert.Null(App.LoginManager.CurrentClient);
             app.LogIn("ben@example.com", "ben-pass-1");
+            app.Tap(Burger);
             Assert.Matches(@"\d+\. Ben Baker\n\d+\. ben@example.com\n\d+\. <\\uE70E \| Profile>", app.Phone.Screen());
             // The menu finds the new home page at the root of the stack.
             app.Tap("| About Us>");

@@ -35,6 +35,9 @@ namespace Belvevel.Tests
             Assert.Equal(LoginActionStatus.UserNotRegistered, LogIn("x-1 nia@example.com"));
             app.Store.Clients.Single(c => c.Id == "c-ada").Enabled = false;
             Assert.Equal(LoginActionStatus.UserDisabled, LogIn("aad-2002 ada@example.com"));
+            // Ada is also a staff user: without her client record the service signs her in but has no client.
+            app.Store.Clients.RemoveAll(c => c.Id == "c-ada");
+            Assert.Equal(LoginActionStatus.UserNotRegistered, LogIn("aad-2002 ada@example.com"));
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace Belvevel.Tests
             Assert.StartsWith("1. Retainer Agreement\n", app.Phone.Screen().Split('\n', 2)[1]);
             Assert.True(app.Shows("New  Created") && app.Shows("Signed") && app.Shows("Completed") && app.Shows("<Apply>"));
             var rows = Tree(app.Phone.CurrentPage).OfType<TemplateBase>().Select(t => t.GetType()).ToList();
-            Assert.Equal(new[] { typeof(TextEntryTemplate), typeof(DateTimeEntryTemplate), typeof(DateTimeEntryTemplate), typeof(DecimalEntryTemplate),
+            Assert.Equal(new[] { typeof(TextEntryTemplate), typeof(DateTimeEntryTemplate), typeof(DateTimeEntryTemplate), typeof(CurrencyEntryTemplate),
                 typeof(DecimalEntryTemplate), typeof(CheckBoxEntryTemplate), typeof(DropDownEntryTemplate), typeof(DropDownEntryTemplate) }, rows);
             Assert.True(app.Shows("Full coverage") && app.Shows("Head, Leg"));
         }
@@ -99,6 +99,8 @@ namespace Belvevel.Tests
             app.Tap("<\\uE705>");
             Assert.True(app.Shows("My File"));
             Assert.True(app.Shows("Client: Ann Archer Email: ann@example.com City: Toronto Policy number: PN-12345"));
+            // The client's signature goes to her own field only, not to counsel's.
+            Assert.True(app.Shows("Signature: [picture 65x40] Counsel:") && !app.Shows("Counsel: [picture"), app.Phone.Screen());
         }
 
         [Fact]
@@ -125,6 +127,33 @@ namespace Belvevel.Tests
             var email = Assert.IsType<TemplateEmailRequest>(Assert.Single(app.Store.Outbox));
             Assert.Equal("MyFileSignedNotification", email.Template.Name);
             Assert.Equal(new[] { "sam@example.com" }, email.ToAddresses);
+        }
+
+        [Fact]
+        public void SigningThatTheApiRefusesLeavesTheFileNewToSignAgain()
+        {
+            using var app = OpenFile("Retainer Agreement");
+            var file = Stored(app, "f-retainer");
+            app.Store.MyFiles.Remove(file);
+            Approve(app, "yes");
+            Assert.Contains(app.Phone.Log, l => l.StartsWith("[alert] Error:"));
+            app.Store.MyFiles.Add(file);
+            app.Tap("<>"); // the centre button opens the menu again
+            Approve(app, "yes");
+            Assert.Equal(DocumentStatus.Signed, Stored(app, "f-retainer").Status);
+        }
+
+        [Fact]
+        public void TheFieldTemplatesTakeReadOnly()
+        {
+            using var app = OpenFile("Retainer Agreement");
+            var templates = Tree(app.Phone.CurrentPage).OfType<TemplateBase>().Where(t => !(t is DropDownEntryTemplate)).ToList();
+            app.Phone.Run(() => templates.ForEach(t => ((dynamic)t).IsReadOnly = true));
+            Assert.All(templates.SelectMany(Tree).OfType<Entry>(), e => Assert.True(e.IsReadOnly));
+            app.Type("[date] 2024-03-15", "2024-01-01");
+            app.Tap("<( ) Yes>");
+            Assert.Equal(2, app.Phone.Log.Count(l => l.StartsWith("[disabled]")));
+            Assert.True(app.Shows("[date] 2024-03-15") && app.Shows("<(o) No>"));
         }
 
         [Fact]

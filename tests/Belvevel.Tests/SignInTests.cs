@@ -15,7 +15,7 @@ namespace Belvevel.Tests
         // An approved client reaching the profile: StartTests.AnApprovedClientLogsInToTheProfile.
         [Theory]
         [InlineData("ann@example.com", "wrong", "== LoginPage", "[alert] Error: Unauthorized")]
-        [InlineData("ann@example.com", "", "== LoginPage", "[alert] Login: You are not authorized.")]
+        [InlineData("ann@example.com", "", "== LoginPage", "2. [Password]\n3. <LOG IN>")]
         [InlineData("dan@example.com", "dan-pass-1", "== LoginPage", "[alert] Login: You are not authorized.")]
         [InlineData("rex@example.com", "temp-1234", "== ResetPasswordPage", "[Current Password]")]
         public void LogInWithEmailAndPassword(string email, string password, string page, string seen)
@@ -23,7 +23,9 @@ namespace Belvevel.Tests
             using var app = new RunningApp();
             app.LogIn(email, password);
             Assert.StartsWith(page, app.Phone.Screen());
-            Assert.True(app.Shows(seen) || app.Phone.Log.Any(l => l.StartsWith(seen)), app.Phone.Screen());
+            Assert.True(app.Phone.Screen().Contains(seen) || app.Phone.Log.Any(l => l.StartsWith(seen)), app.Phone.Screen());
+            // An empty field keeps LOG IN from running at all: no alert.
+            Assert.Equal(seen.StartsWith("[alert]"), app.Phone.Log.Any(l => l.StartsWith("[alert]")));
         }
 
         [Theory]
@@ -41,6 +43,7 @@ namespace Belvevel.Tests
             Assert.StartsWith("== HomePage", app.Phone.Screen());
             Assert.True(app.Shows("Fay Facebook"));
 
+            app.Tap(@"<\uE72E>");
             app.Tap("Logout");
             app.Phone.Answers.Enqueue("fb-9999 nia@example.com Nia New");
             app.Tap(button);

@@ -18,11 +18,11 @@ namespace Belvevel.Tests
         [Fact]
         public void TextConvertersReshapeText()
         {
-            Assert.Equal("B", Convert(new AlreadyAExtensionRemover(), "ABA"));
+            Assert.Equal("BA", Convert(new AlreadyAExtensionRemover(), "ABA"));
             Assert.Equal(new[] { "Tax", " Law" }, Convert(new SplitToArrayConverter(), "Tax, Law"));
             Assert.Null(Convert(new SplitToArrayConverter(), null));
             Assert.Equal("#12345", Convert(new OrderId(), "123456789"));
-            Assert.Equal("1234", ConvertBack(new OrderId(), "#12345"));
+            Assert.Equal("12345", ConvertBack(new OrderId(), "#12345"));
             Assert.Equal("", Convert(new OrderId(), ""));
         }
 
@@ -68,11 +68,11 @@ namespace Belvevel.Tests
         }
 
         [Fact]
-        public void TextFieldClickedRefusesEmptyText()
+        public void TextFieldClickedShowsEmptyTextAsBlank()
         {
             Assert.Equal("x", Convert(new TextFieldClickedConverter(), "x"));
             Assert.Equal(5, Convert(new TextFieldClickedConverter(), 5));
-            Assert.Throws<InvalidOperationException>(() => Convert(new TextFieldClickedConverter(), ""));
+            Assert.Equal("", Convert(new TextFieldClickedConverter(), ""));
         }
 
         [Fact]

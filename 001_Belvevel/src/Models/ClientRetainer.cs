@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Belvevel.Models
 {
     /// <summary>
@@ -7,8 +9,8 @@ namespace Belvevel.Models
     {
         public static ClientRetainer CreateFrom(DocumentTemplate template, Client client)
         {
-            // The copy shares the template's Document and CustomFields objects, so changing either
-            // one affects both. Status always starts as New.
+            // The copy shares the template's Document; its CustomFields are copies, so filling in
+            // their values leaves the template as it is. Status always starts as New.
             return new ClientRetainer
             {
                 Name = template.Name,
@@ -17,7 +19,11 @@ namespace Belvevel.Models
                 Type = template.Type,
                 Status = DocumentStatus.New,
                 Document = template.Document,
-                CustomFields = template.CustomFields,
+                CustomFields = template.CustomFields.Select(f => new CustomField
+                {
+                    Name = f.Name, Value = f.Value, DataType = f.DataType, Caption = f.Caption, GroupName = f.GroupName, Order = f.Order,
+                    KeyValues = f.KeyValues?.Select(k => new FieldKeyValue<string, string>(k.Key, k.Value) { IsSelected = k.IsSelected }).ToList()
+                }).ToList(),
                 ClientId = client.Id
             };
         }

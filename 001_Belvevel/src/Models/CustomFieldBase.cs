@@ -57,9 +57,9 @@ namespace Belvevel.Models
             }
             set
             {
-                // A null assignment leaves the flags as they are but still raises the
-                // notification.
-                if (value != null)
+                // A null assignment, or a field without KeyValues, leaves the flags as they are
+                // but still raises the notification.
+                if (value != null && KeyValues != null)
                 {
                     // update the actual keyValue collection
                     foreach (var item in KeyValues)

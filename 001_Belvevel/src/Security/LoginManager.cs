@@ -122,6 +122,9 @@ namespace Belvevel.Security
                         {
                             var client = await _belvevelRestService.GetClient();
 
+                            if (client == null)
+                                return _loginActionStatus = LoginActionStatus.UserNotRegistered;
+
                             if (!client.Enabled)
                             {
                                 _loginActionStatus = LoginActionStatus.UserDisabled;

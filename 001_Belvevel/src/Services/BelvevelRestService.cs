@@ -664,8 +664,9 @@ namespace Belvevel.Services
 
         public async Task ResetPassword(string clientId, string oldPassword, string newPassword)
         {
-            Uri uri = new Uri(Settings.WebApiBaseUrl + "clients/" + clientId + "/resetpassword?oldPassword=" + Uri.EscapeDataString(oldPassword ?? string.Empty) + "&newPassword=" + Uri.EscapeDataString(newPassword ?? string.Empty));
-            var response = await HttpClient.GetAsync(uri);
+            Uri uri = new Uri(Settings.WebApiBaseUrl + "clients/" + clientId + "/resetpassword");
+            var content = new StringContent(JsonConvert.SerializeObject(new { oldPassword, newPassword }), Encoding.UTF8, "application/json");
+            var response = await HttpClient.PostAsync(uri, content);
             if (!response.IsSuccessStatusCode)
                 await HandleErrorResponse(response);
         }

@@ -20,9 +20,9 @@ namespace Belvevel.ValueConverters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var fileNameWithA = value.ToString();
-            // Every uppercase "A" is removed, not just one prefix, so "AReport" becomes "Report"
-            // and "ABA" becomes "B".
-            var fileNameWithOutA = fileNameWithA.Replace("A", "");
+            // Only the leading "A" prefix is removed, so "AReport" becomes "Report" and "ABA"
+            // becomes "BA".
+            var fileNameWithOutA = fileNameWithA.StartsWith("A") ? fileNameWithA.Substring(1) : fileNameWithA;
             return fileNameWithOutA;
         }
 

@@ -44,9 +44,9 @@ namespace Belvevel.ValueConverters
             if (value.ToString() != "")
             {
                 var str = value.ToString();
-                // Takes four characters after the "#", so "#12345" gives back "1234", one fewer
-                // than Convert shows.
-                var suffixOrderId = str.Substring(1, 4);
+                // Takes the five characters after the "#", so "#12345" gives back "12345", as
+                // Convert shows it.
+                var suffixOrderId = str.Substring(1, 5);
                 return suffixOrderId;
             }
             else

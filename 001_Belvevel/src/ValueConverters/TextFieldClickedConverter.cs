@@ -28,8 +28,8 @@ namespace Belvevel.ValueConverters
                 }
                 else
                 {
-                    // An empty string throws rather than showing blank text.
-                    throw new InvalidOperationException("Text Not Found");
+                    // An empty string shows as blank text.
+                    return string.Empty;
                 }
             }
             else

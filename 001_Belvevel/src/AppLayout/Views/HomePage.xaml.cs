@@ -40,8 +40,9 @@ namespace Belvevel.AppLayout.Views
             var classInstance = (Page)Activator.CreateInstance (classType);
             hostView.Template =new NavigationPage(classInstance);
             myHostViewContainer.Children.Add(hostView);
-            // Flips the drawer on every load, including the constructor's.
-            navigationDrawer.ToggleDrawer();
+            // Closes the drawer a menu row was picked from; the constructor's load leaves it closed.
+            if (navigationDrawer.IsOpen)
+                navigationDrawer.ToggleDrawer();
         }
 
         protected override void OnSizeAllocated(double width, double height)

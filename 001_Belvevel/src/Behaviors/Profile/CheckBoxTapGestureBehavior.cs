@@ -8,6 +8,8 @@ namespace Belvevel.Behaviors.Profile
     /// </summary>
     public partial class CheckBoxTapGestureBehavior : Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         protected override void OnAttachedTo(View bindable)
         {
             if (bindable == null)
@@ -16,7 +18,7 @@ namespace Belvevel.Behaviors.Profile
 
             // Executes Command with the tapped view as argument, so the handler can find which
             // check box was tapped.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(bindable)),
@@ -25,13 +27,14 @@ namespace Belvevel.Behaviors.Profile
         }
 
         /// <summary>
-        /// Detach leaves the tap recognizer on the view.
+        /// Detach takes the tap recognizer off the view.
         /// </summary>
         protected override void OnDetachingFrom(View bindable)
         {
             if (bindable == null)
                 throw new ArgumentNullException(nameof(bindable));
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
     }
 }

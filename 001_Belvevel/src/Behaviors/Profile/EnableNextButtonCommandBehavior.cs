@@ -8,6 +8,8 @@ namespace Belvevel.Behaviors.Profile
     /// </summary>
     public partial class EnableNextButtonCommandBehavior:Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         /// <summary>
         /// OnAttachedTo
         /// </summary>
@@ -21,7 +23,7 @@ namespace Belvevel.Behaviors.Profile
 
             // Unlike the sibling tap behaviors, the command gets the recognizer's own parameter,
             // taken from CommandParameter at attach time.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(parameter)),
@@ -38,6 +40,7 @@ namespace Belvevel.Behaviors.Profile
             if (bindable == null)
                 throw new ArgumentNullException(nameof(bindable));
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
     }
 }

@@ -8,6 +8,8 @@ namespace Belvevel.Behaviors.Profile
     /// </summary>
     public partial class ExpiryMonthSelectedIndexBehavior : Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         /// <summary>
         /// View's attached event.
         /// </summary>
@@ -21,7 +23,7 @@ namespace Belvevel.Behaviors.Profile
             base.OnAttachedTo(bindable);
             // The command is passed the tapped view; CommandParameter is copied onto the
             // recognizer but the lambda ignores it.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(bindable)),
@@ -35,12 +37,13 @@ namespace Belvevel.Behaviors.Profile
         /// <param name="bindable">Binding Context</param>
         protected override void OnDetachingFrom(View bindable)
         {
-            // The tap recognizer is not removed here, so re-attaching adds a second one.
+            // The tap recognizer is removed here, so re-attaching does not add a second one.
             if (bindable == null)
             {
                 throw new ArgumentNullException(nameof(bindable));
             }
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
     }
 }

@@ -8,6 +8,8 @@ namespace Belvevel.Behaviors.Profile
     /// </summary>
     public partial class NoSavedCreditCardButtonClickedGestureBehavior : Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         /// <summary>
         /// OnAttachedTo
         /// </summary>
@@ -18,9 +20,9 @@ namespace Belvevel.Behaviors.Profile
                 throw new ArgumentNullException(nameof(bindable));
             base.OnAttachedTo(bindable);
 
-            // The command receives the tapped view itself, not CommandParameter; the recognizer
-            // stays after detach.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            // The command receives the tapped view itself, not CommandParameter; detach takes the
+            // recognizer off.
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(bindable)),
@@ -37,6 +39,7 @@ namespace Belvevel.Behaviors.Profile
             if (bindable == null)
                 throw new ArgumentNullException(nameof(bindable));
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
     }
 }

@@ -5,6 +5,8 @@ namespace Belvevel.Behaviors.Profile
 {
     public partial class SecurityTapGestureBehavior : Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         /// <summary>
         /// Binds the tap gesture to the view.
         /// </summary>
@@ -14,9 +16,9 @@ namespace Belvevel.Behaviors.Profile
             if (bindable == null)
                 throw new ArgumentNullException(nameof(bindable));
             base.OnAttachedTo(bindable);
-            // The tap recognizer added here stays on the view after detach, and attaching twice
-            // adds a second one, so one tap would run the command twice.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            // The tap recognizer added here is taken off again on detach, so attaching again does
+            // not leave a second one behind.
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(parameter==null?null:parameter)),
@@ -31,10 +33,11 @@ namespace Belvevel.Behaviors.Profile
         /// <param name="bindable">As bindable.</param>
         protected override void OnDetachingFrom(View bindable)
         {
-            // Detach does not take off the tap recognizer added on attach.
+            // Detach takes off the tap recognizer added on attach.
             if (bindable == null)
                 throw new ArgumentNullException(nameof(bindable));
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
 
     }

@@ -8,6 +8,8 @@ namespace Belvevel.Behaviors.Profile
     /// </summary>
     public partial class YearSelectedSelectionChangedBehavior : Behavior<View>
     {
+        TapGestureRecognizer tapGestureRecognizer;
+
         /// <summary>
         /// View's attached event
         /// </summary>
@@ -19,9 +21,8 @@ namespace Belvevel.Behaviors.Profile
                throw new ArgumentNullException(nameof(bindable));
             }
             base.OnAttachedTo(bindable);
-            // The command receives the tapped view; the recognizer persists across detach, so
-            // attaching twice runs the command twice.
-            bindable.GestureRecognizers.Add(new TapGestureRecognizer
+            // The command receives the tapped view; detach takes the recognizer off again.
+            bindable.GestureRecognizers.Add(tapGestureRecognizer = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1,
                 Command = new Command((parameter) => Command?.Execute(bindable)),
@@ -40,6 +41,7 @@ namespace Belvevel.Behaviors.Profile
                 throw new ArgumentNullException(nameof(bindable));
             }
             base.OnDetachingFrom(bindable);
+            bindable.GestureRecognizers.Remove(tapGestureRecognizer);
         }
     }
 }

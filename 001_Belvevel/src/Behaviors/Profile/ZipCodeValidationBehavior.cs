@@ -40,7 +40,7 @@ namespace Belvevel.Behaviors.Profile
             // Letters, digits, dot and hyphen only; no spaces, so "AB1 2CD" is refused at the
             // space.
             var regexItem = new Regex("^[a-zA-Z0-9.-]*$");
-            if (!regexItem.IsMatch(zipCode.Text))
+            if (!regexItem.IsMatch(zipCode.Text ?? string.Empty))
             {
                 // A paste holding one bad character is undone entirely, not trimmed.
                 zipCode.Text = args.OldTextValue;

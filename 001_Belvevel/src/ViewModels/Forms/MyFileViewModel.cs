@@ -84,14 +84,14 @@ namespace Belvevel.ViewModels.Forms
                     return;
 
                 var inputStream = new MemoryStream(Convert.FromBase64String(myFile.Document.Base64FileString));
-                // The signature stream ignores the requested field name, so both Client.Signature
-                // and User.Signature merge fields get the client's signature bytes, or no image
-                // when the client has none.
+                // Each signature merge field gets the bytes held under its own name, so
+                // Client.Signature gets the client's signature, and a field with no bytes (such as
+                // User.Signature, which the client's data lacks) gets no image.
                 Func<string, MemoryStream> getClientSignatureStream = fieldName =>
                 {
-                    if (_myFileLoadData.DataDictionary.TryGetValue("Client.Signature", out var signature) && signature != null)
+                    if (_myFileLoadData.DataDictionary.TryGetValue(fieldName, out var signature) && signature != null)
                     {
-                        return new MemoryStream(_myFileLoadData.DataDictionary["Client.Signature"] as byte[]);
+                        return new MemoryStream(_myFileLoadData.DataDictionary[fieldName] as byte[]);
                     }
 
                     return null;
@@ -241,10 +241,25 @@ namespace Belvevel.ViewModels.Forms
                 {
                     App.ShowLoading("");
                     // Status and signed date are set before the update; if the call fails or
-                    // returns false they remain set in memory although the server was not changed.
+                    // returns false they are put back, so the file stays New as on the server.
+                    var signedDate = MyFile.SignedDate;
                     MyFile.Status = DocumentStatus.Signed;
                     MyFile.SignedDate = DateTime.UtcNow;
-                    if (await BelvevelRestService.UpdateMyFile(MyFile))
+                    var updated = false;
+                    try
+                    {
+                        updated = await BelvevelRestService.UpdateMyFile(MyFile);
+                    }
+                    finally
+                    {
+                        if (!updated)
+                        {
+                            MyFile.Status = DocumentStatus.New;
+                            MyFile.SignedDate = signedDate;
+                        }
+                    }
+
+                    if (updated)
                     {
                         App.Toast(Properties.Resources.DocumentApproved, 3000);
 
@@ -399,8 +414,8 @@ namespace Belvevel.ViewModels.Forms
         }
 
         /// <summary>
-        /// Updates only the step matching the current status; First throws if LoadStatusTrackings
-        /// never ran for this file.
+        /// Updates the step matching the current status (and, when Signed, completes New); First
+        /// throws if LoadStatusTrackings never ran for this file.
         /// </summary>
         public void ReloadStatusTrackings()
         {
@@ -414,6 +429,8 @@ namespace Belvevel.ViewModels.Forms
                     var signedStatus = StatusTrackings
                         .Where(cs => cs.Title == DocumentStatus.Signed.ToString())
                         .First();
+                    // The New step is done once the file is signed.
+                    StatusTrackings.First(cs => cs.Title == DocumentStatus.New.ToString()).StepStatus = StepStatus.Completed;
                     // Writes the enum name, which here equals the "Signed" text
                     // LoadStatusTrackings uses.
                     signedStatus.TitleStatus = DocumentStatus.Signed.ToString();

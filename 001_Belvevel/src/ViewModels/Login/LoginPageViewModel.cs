@@ -74,7 +74,7 @@ namespace Belvevel.ViewModels.Login
         /// <summary>
         /// Determines whether any login criteria is not met
         /// </summary>
-        public bool IsViewInvalid => string.IsNullOrEmpty(password) && string.IsNullOrEmpty(Email);
+        public bool IsViewInvalid => string.IsNullOrEmpty(password) || string.IsNullOrEmpty(Email);
 
         /// <summary>
         /// Gets or sets the background image path

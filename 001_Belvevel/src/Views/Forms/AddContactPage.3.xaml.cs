@@ -33,8 +33,9 @@ namespace Belvevel.Views.Forms
                 case Models.DataType.DateTime:
                     template = this.DateTimeEntryTemplate;
                     break;
-                // Currency fields share the decimal template.
                 case Models.DataType.Currency:
+                    template = this.CurrencyEntryTemplate;
+                    break;
                 case Models.DataType.Decimal:
                     template = this.DecimalEntryTemplate;
                     break;

@@ -34,7 +34,7 @@ namespace Belvevel.Views.Forms
         private SfRadialMenu radialMenu;
 
         /// <summary>
-        /// Builds the whole page in code. The five entry templates are handed to
+        /// Builds the whole page in code. The six entry templates are handed to
         /// CustomFieldsDataTemplateSelector, which picks one per custom-field item. The footer
         /// template is registered alongside them.
         /// </summary>
@@ -49,6 +49,8 @@ namespace Belvevel.Views.Forms
             resources.Add("dateEntryTemplate", dateEntryTemplate);
             var decimalEntryTemplate = CreateDecimalEntryTemplate();
             resources.Add("decimalEntryTemplate", decimalEntryTemplate);
+            var currencyEntryTemplate = CreateCurrencyEntryTemplate();
+            resources.Add("currencyEntryTemplate", currencyEntryTemplate);
             var checkBoxEntryTemplate = CreateCheckBoxEntryTemplate();
             resources.Add("checkBoxEntryTemplate", checkBoxEntryTemplate);
             var ddlEntryTemplate = CreateDropDownEntryTemplate();
@@ -61,6 +63,7 @@ namespace Belvevel.Views.Forms
                 TextEntryTemplate = textEntryTemplate,
                 DateTimeEntryTemplate = dateEntryTemplate,
                 DecimalEntryTemplate = decimalEntryTemplate,
+                CurrencyEntryTemplate = currencyEntryTemplate,
                 CheckboxEntryTemplate = checkBoxEntryTemplate,
                 DropDownEntryTemplate = ddlEntryTemplate
             };

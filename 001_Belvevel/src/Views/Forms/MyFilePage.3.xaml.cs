@@ -73,6 +73,17 @@ namespace Belvevel.Views.Forms
             });
         }
 
+        private DataTemplate CreateCurrencyEntryTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var entry = new CurrencyEntryTemplate();
+                entry.SetBinding(TemplateBase.ParentBindingContextProperty, new Binding("BindingContext", source: this));
+                entry.SetBinding(CurrencyEntryTemplate.IsReadOnlyProperty, new Binding("IsReadOnly"));
+                return new ViewCell { View = entry };
+            });
+        }
+
         private DataTemplate CreateCheckBoxEntryTemplate()
         {
             return new DataTemplate(() =>

@@ -21,7 +21,7 @@ namespace Belvevel.Views.Forms
                 BindingContext = _viewModel = (model != null ? new MyFileViewModel(model) : null);
                 // Save availability is checked only once, here, so the footer holding the save
                 // controls stays removed even if saving becomes allowed later.
-                if (!_viewModel.SaveCommand.CanExecute(null))
+                if (_viewModel == null || !_viewModel.SaveCommand.CanExecute(null))
                 {
                     this.listView.FooterTemplate = null;
                 }
@@ -41,7 +41,7 @@ namespace Belvevel.Views.Forms
 
             // Runs on every appearance, not just the first, so the status is current after
             // returning from another page.
-            _viewModel.ReloadStatusTrackingCommand.Execute(null);
+            _viewModel?.ReloadStatusTrackingCommand.Execute(null);
         }
 
         private void SaveButtonClicked(object sender, EventArgs e)
@@ -59,7 +59,7 @@ namespace Belvevel.Views.Forms
         {
             // The menu is closed before the approve command runs.
             this.radialMenu.Close();
-            _viewModel.ApproveMyFileCommand.Execute(null);
+            _viewModel?.ApproveMyFileCommand.Execute(null);
         }
     }
 }

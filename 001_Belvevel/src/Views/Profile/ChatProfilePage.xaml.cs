@@ -28,9 +28,10 @@ namespace Belvevel.Views.Profile
             InitializeComponent();
             #region Optimization
             CachedImage image = null;
-            // Hours 0–5 and 17–23 use the first image, 6–16 the second. DateTime.Now is read
-            // twice, so a call at an hour boundary can test two different hours.
-            if (DateTime.Now.Hour < 6 || DateTime.Now.Hour > 16)
+            // Hours 0–5 and 17–23 use the first image, 6–16 the second. The hour is read once,
+            // so both tests see the same hour.
+            var hour = DateTime.Now.Hour;
+            if (hour < 6 || hour > 16)
             {
                 image = new CachedImage() { Source = "false_8_convert_87.jpg", Aspect = Aspect.AspectFill };
             }

@@ -33,9 +33,9 @@ namespace Belvevel.Views.Templates
         /// <summary>
         /// gets or sets a value indicating whether is read only of check box entry template.
         /// </summary>
-        public float IsReadOnly
+        public bool IsReadOnly
         {
-            get { return (float)GetValue(IsReadOnlyProperty); }
+            get { return (bool)GetValue(IsReadOnlyProperty); }
             set { SetValue(IsReadOnlyProperty, value); }
         }
 
@@ -47,7 +47,7 @@ namespace Belvevel.Views.Templates
         /// <param name="newValue">this is new value of is read only property</param>
         private static void OnIsReadOnlyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            (bindable as Controls.BorderlessEntry).IsReadOnly = (bool)newValue;
+            (bindable as CheckBoxEntryTemplate).radioGroup.IsEnabled = !(bool)newValue;
         }
         #endregion
 

@@ -12,12 +12,10 @@ namespace Belvevel.Views.Templates
     {
         public static readonly BindableProperty IsReadOnlyProperty = BindableProperty.Create("IsReadOnly", typeof(bool), typeof(DecimalEntryTemplate), false, propertyChanged: OnIsReadOnlyPropertyChanged);
 
-        public float IsReadOnly
+        public bool IsReadOnly
         {
-            get { return Convert.ToSingle(GetValue(IsReadOnlyProperty)); }
-            // Any nonzero value stores true and zero stores false; the getter reads it back as 1
-            // or 0.
-            set { SetValue(IsReadOnlyProperty, value != 0); }
+            get { return (bool)GetValue(IsReadOnlyProperty); }
+            set { SetValue(IsReadOnlyProperty, value); }
         }
 
         public CurrencyEntryTemplate() 

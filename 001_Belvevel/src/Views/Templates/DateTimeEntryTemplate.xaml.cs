@@ -18,15 +18,15 @@ namespace Belvevel.Views.Templates
             InitializeComponent();
         }
 
-        public float IsReadOnly
+        public bool IsReadOnly
         {
-            get { return (float)GetValue(IsReadOnlyProperty); }
+            get { return (bool)GetValue(IsReadOnlyProperty); }
             set { SetValue(IsReadOnlyProperty, value); }
         }
 
         static void OnIsReadOnlyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            (bindable as Belvevel.Controls.CalenderDatePicker).IsEnabled = (bool)newValue;
+            (bindable as DateTimeEntryTemplate).calendarDatePicker.IsEnabled = !(bool)newValue;
         }
     }
 }

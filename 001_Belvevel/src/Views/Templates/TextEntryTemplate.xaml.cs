@@ -22,10 +22,10 @@ namespace Belvevel.Views.Templates
                 propertyChanged: OnIsReadOnlyPropertyChanged);
 
 
-        public float IsReadOnly
+        public bool IsReadOnly
         {
-            get => (bool)GetValue(IsReadOnlyProperty) ? 1f : 0f;
-            set => SetValue(IsReadOnlyProperty, value != 0f);
+            get => (bool)GetValue(IsReadOnlyProperty);
+            set => SetValue(IsReadOnlyProperty, value);
         }
 
 
